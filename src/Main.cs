@@ -82,11 +82,11 @@ public class Main : MonoBehaviour {
 		started = false;
 		
 		for (int i =0; i < rankings.Count; i++){
-			GameObject theName = GameObject.Find ("Place" + i);
+			GameObject theName = GameObject.Find ("Place" + rankings[i]);
 			
 			string nameString = string.Empty;
-			// The label here is picked from the horse index stored at row i.
-			switch ((int)rankings[i]){
+			// The finisher's own row gets the label of its finish position i.
+			switch (i){
 				case 0:
 				nameString = "1st";
 				break;
@@ -115,7 +115,7 @@ public class Main : MonoBehaviour {
 			
 			theName.GetComponent<UnityEngine.UI.Text>().text = nameString;
 			
-			GameObject theScore = GameObject.Find ("Score" + i);
+			GameObject theScore = GameObject.Find ("Score" + rankings[i]);
 			theScore.GetComponent<UnityEngine.UI.Text>().text = times[i].ToString();
 			
 		}
