@@ -70,8 +70,8 @@ public class Horse : MonoBehaviour {
 			footDown = true;
 			
 			
-			// Scaled by frame time so the distance per step does not depend on frame rate.
-			transform.position += Vector3.right * 10 * Time.deltaTime;
+			// A fixed distance per step (as at 60 frames a second), so it does not depend on frame rate.
+			transform.position += Vector3.right * (10f / 60f);
 		}
 		if (down == false){
 			if (footDown){

@@ -56,6 +56,7 @@ public class Main : MonoBehaviour {
 		
 		GameObject timer = GameObject.Find("Timer");
 		timer.GetComponent<UnityEngine.UI.Text>().text = "00:00:00";
+		timer.GetComponent<timer>().stopTimer();
 		
 		started = false;
 		
@@ -80,6 +81,7 @@ public class Main : MonoBehaviour {
 	
 	void completeRace(){
 		started = false;
+		GameObject.Find("Timer").GetComponent<timer>().stopTimer();
 		
 		for (int i =0; i < rankings.Count; i++){
 			GameObject theName = GameObject.Find ("Place" + rankings[i]);
@@ -121,11 +123,12 @@ public class Main : MonoBehaviour {
 		}
 		
 		for (int i =0; i < 8; i++){
-			// Escape can end the race early, so horses missing from rankings get "No Finish" on
-			// the Place row matching their index.
+			// Escape can end the race early, so horses missing from rankings get "No Finish" and
+			// no time on the rows matching their index.
 			if (!rankings.Contains(i)){
 				GameObject theName = GameObject.Find ("Place" + i);
 				theName.GetComponent<UnityEngine.UI.Text>().text = "No Finish";
+				GameObject.Find ("Score" + i).GetComponent<UnityEngine.UI.Text>().text = string.Empty;
 			}
 		}
 		GameObject finalScores  = GameObject.Find("FinalScores");

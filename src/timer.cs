@@ -27,8 +27,8 @@ public class timer : MonoBehaviour {
 			GetComponent<Text>().text  = currentClock;
 		}
 		
-		// Space restarts the clock from zero even if a race is already running.
-		if (Input.GetKeyDown("space")){
+		// Space starts the clock from zero, unless it is already running.
+		if (!started && Input.GetKeyDown("space")){
 			startTimer();
 		}
 		if (Input.GetKeyDown("escape")){

@@ -47,7 +47,9 @@ public class GameTests {
 		Assert.Equal("HorseRun", Anim(2).state);
 		Assert.Equal(1f, Anim(2).speed);
 		Engine.RunFrame(Right(2));
+		Time.deltaTime = 1f / 30f;
 		Engine.RunFrame(Left(2));
+		Time.deltaTime = 1f / 60f;
 		Assert.Equal(start + 2 * step, X(2), 4);
 	}
 
@@ -90,6 +92,10 @@ public class GameTests {
 	[Fact]
 	public void EscapeEndsRaceAndFinishersKeepTheirOwnRows() {
 		Engine.RunFrame("space");
+		GallopPastLine(0);
+		Engine.RunFrame("escape");
+		Engine.RunFrame("+");
+		Engine.RunFrame("space");
 		string time5 = GallopPastLine(5);
 		string time2 = GallopPastLine(2);
 		Engine.RunFrame("escape");
@@ -127,6 +133,7 @@ public class GameTests {
 	public void ClockShowsTimeSinceSpace() {
 		Engine.RunFrame("space");
 		Thread.Sleep(1200);
+		Engine.RunFrame("space");
 		Engine.RunFrame();
 		Assert.Matches(@"^0:1:\d{1,3}$", Scene.TextOf("Timer"));
 	}
