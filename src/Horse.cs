@@ -51,10 +51,10 @@ public class Horse : MonoBehaviour {
 			// Roughly a 1 in 15 chance per frame of each foot, so horses drift forward on their
 			// own.
 			float rand = Mathf.Floor(Random.Range(0, 15));
-			if (rand == (float)0){
+			if (rand == 0){
 				processFoot(true);
 			}
-			if (rand == (float)1){
+			if (rand == 1){
 				processFoot(false);
 			}
 		}
